@@ -911,7 +911,7 @@ namespace NsfToPstConvertor
 
                                         try
                                         {
-                                            Domino.NotesItem OfficePH = notesDoc.GetFirstItem("OfficeStreetAddress");
+                                            Domino.NotesItem OfficePH = notesDoc.GetFirstItem("OfficePhoneNumber");
                                             if (OfficePH != null && OfficePH.Text != null)
                                                 mapiContact.Telephones.BusinessTelephoneNumber = ((Domino.NotesItem)OfficePH).Text.Trim();
                                         }
@@ -1556,7 +1556,7 @@ namespace NsfToPstConvertor
 
                                         try
                                         {
-                                            Domino.NotesItem OfficePH = notesDoc.GetFirstItem("OfficeStreetAddress");
+                                            Domino.NotesItem OfficePH = notesDoc.GetFirstItem("OfficePhoneNumber");
                                             if (OfficePH != null && OfficePH.Text != null)
                                                 mapiContact.Telephones.BusinessTelephoneNumber = ((Domino.NotesItem)OfficePH).Text.Trim();
                                         }
@@ -2494,7 +2494,7 @@ namespace NsfToPstConvertor
 
                                         try
                                         {
-                                            Domino.NotesItem OfficePH = notesDoc.GetFirstItem("OfficeStreetAddress");
+                                            Domino.NotesItem OfficePH = notesDoc.GetFirstItem("OfficePhoneNumber");
                                             if (OfficePH != null && OfficePH.Text != null)
                                                 mapiContact.Telephones.BusinessTelephoneNumber = ((Domino.NotesItem)OfficePH).Text.Trim();
                                         }

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using NsfToPstConvertor;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -110,6 +109,18 @@ namespace NsfToPstConvertor.Tests
                 if (DateTime.UtcNow >= end) throw new TimeoutException();
                 Thread.Sleep(50);
             }
+        }
+
+        // Exports the given views to a PST file and gives its path.
+        public static string ExportPst(params string[] views)
+        {
+            string pst = Path.Combine(NewFolder(), "out.pst");
+            using (var app = new App())
+            {
+                app.Check(views);
+                app.Convert("rdPST", pst);
+            }
+            return pst;
         }
 
         public static string NewFolder()
