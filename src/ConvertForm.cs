@@ -236,7 +236,9 @@ namespace NsfToPstConvertor
                 if (rdCompleted.Checked) CheckAllNodes(treeViewLeftMenu.Nodes);
 
                 // The selected-folder list must be filled before any worker thread starts, because
-                // the exports only read it.
+                // the exports only read it. Each Convert gets a new list, so an export still running
+                // keeps reading its own.
+                arr_Selected_Folders_Updated = new List<string>();
                 CallRecursiveUpdated(treeViewLeftMenu);
 
                 if (rdEML.Checked)
@@ -280,8 +282,8 @@ namespace NsfToPstConvertor
             DialogResult result;
             if (rdPST.Checked)
             {
-                    // Cancel keeps the previous output path. The folder browser branches below
-                    // write SelectedPath whatever the dialog result.
+                    // Cancel keeps the previous output path, here and in the folder browser
+                    // branches below.
                     result = saveFileDialog1.ShowDialog();
                     if (result != DialogResult.Cancel) txtOutput.Text = saveFileDialog1.FileName;
 
@@ -294,9 +296,9 @@ namespace NsfToPstConvertor
                     if (result != DialogResult.Cancel) txtOutput.Text = saveFileDialog2.FileName;
 
                 }
-                else { folderBrowserDialog1.ShowDialog(); txtOutput.Text = folderBrowserDialog1.SelectedPath; }
+                else { if (folderBrowserDialog1.ShowDialog() != DialogResult.Cancel) txtOutput.Text = folderBrowserDialog1.SelectedPath; }
             }
-            else { folderBrowserDialog1.ShowDialog(); txtOutput.Text = folderBrowserDialog1.SelectedPath; }
+            else { if (folderBrowserDialog1.ShowDialog() != DialogResult.Cancel) txtOutput.Text = folderBrowserDialog1.SelectedPath; }
         }
 
         private void button1_MouseEnter(object sender, EventArgs e)
@@ -336,15 +338,14 @@ namespace NsfToPstConvertor
                 {
                     if (treeNode.Name.Trim() != string.Empty)
                     {
-                        // The duplicate check uses the untrimmed name while the trimmed name is
-                        // stored, so calling this twice can add the same folder again.
-                        if (!arr_Selected_Folders_Updated.Contains(treeNode.Name))
+                        string folder_name = treeNode.Name.Trim();
+                        // Node names end in "\" from PopulateTreeView. The trailing separator
+                        // is removed so the name matches the Notes view name again, e.g.
+                        // "Folders\Work\" becomes "Folders\Work".
+                        if (folder_name.EndsWith("\\")) folder_name = folder_name.Substring(0, folder_name.Length - 1);
+                        // The duplicate check uses the same name that is stored.
+                        if (!arr_Selected_Folders_Updated.Contains(folder_name))
                         {
-                            string folder_name = treeNode.Name.Trim();
-                            // Node names end in "\" from PopulateTreeView. The trailing separator
-                            // is removed so the name matches the Notes view name again, e.g.
-                            // "Folders\Work\" becomes "Folders\Work".
-                            if (folder_name.EndsWith("\\")) folder_name = folder_name.Substring(0, folder_name.Length - 1);
                             arr_Selected_Folders_Updated.Add(folder_name);
                         }
                     }
@@ -712,11 +713,11 @@ namespace NsfToPstConvertor
 
         private void ExportMBox()
         {
+            Aspose.Email.Storage.Mbox.MboxStorageWriter writer = null;
             try
             {
-                Aspose.Email.Storage.Mbox.MboxStorageWriter writer = null;
-                // In single mode one writer receives every view and is disposed only after all
-                // views are done. In multiple mode it is replaced per view.
+                // In single mode one writer receives every view and is disposed after all views
+                // are done, or in the outer catch. In multiple mode it is replaced per view.
                 if (MBoxType == "single") writer = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(OutputFileName, false);
                 SetValue(-1, string.Empty);
                 NotesSession s = null; s = new NotesSession();
@@ -775,10 +776,9 @@ namespace NsfToPstConvertor
 
                                 NotesDocument notesDoc = orderEntry.Document;
                                 Domino.NotesItem formItem = notesDoc.GetFirstItem("Form");
-                                // A Person document met in a non-contacts view ends the whole
-                                // view, not just this document, because this is a break rather
-                                // than a skip.
-                                if (formItem != null && formItem.Text == "Person" && isContactMessage == false) { break; }// person
+                                // A Person document met in a non-contacts view is skipped; the
+                                // view goes on with its next document.
+                                if (formItem != null && formItem.Text == "Person" && isContactMessage == false) { orderEntry = todaysOrders.GetNextDocument(orderEntry); kr = kr + 1; continue; }// person
                                 Aspose.Email.Mapi.MapiContact mapiContact = new Aspose.Email.Mapi.MapiContact();
                                 Aspose.Email.MailMessage MailMessage = new Aspose.Email.MailMessage();
                                 object[] items = (object[])notesDoc.Items;
@@ -1003,6 +1003,12 @@ namespace NsfToPstConvertor
                                         // A contact with neither address nor name still gets a
                                         // non-empty subject.
                                         if (subject == string.Empty) subject = "Missing Email";
+                                        // The contact goes into the written message as a vCard
+                                        // attachment.
+                                        System.IO.MemoryStream vCard = new System.IO.MemoryStream();
+                                        mapiContact.Save(vCard);
+                                        vCard.Position = 0;
+                                        MailMessage.Attachments.Add(new Aspose.Email.Attachment(vCard, "contact.vcf"));
                                     }
                                     catch
                                     {
@@ -1277,8 +1283,7 @@ namespace NsfToPstConvertor
                 }
                 // Releases the reference only. The Notes session itself is not explicitly closed.
                 s = null;
-                // Single mode closes its one mbox file only after every selected view is
-                // processed.
+                // Single mode closes its one mbox file after every selected view is processed.
                 if (MBoxType == "single") writer.Dispose();
                 // -2 closes the form on the UI thread. The message box then runs on this worker
                 // thread after the form is gone.
@@ -1287,18 +1292,20 @@ namespace NsfToPstConvertor
             }
             catch
             {
+                if (MBoxType == "single" && writer != null) writer.Dispose();
             }
         }
 
         private void ExportPSTFile()
         {
+            Aspose.Email.Storage.Pst.PersonalStorage personalStorage = null;
             try
             {
                 SetValue(-1, string.Empty);
 
                 // A Unicode PST is created at the output path. It stays open for the whole export
-                // and is disposed only after every view is processed.
-                Aspose.Email.Storage.Pst.PersonalStorage personalStorage = Aspose.Email.Storage.Pst.PersonalStorage.Create(OutputFileName, Aspose.Email.Storage.Pst.FileFormatVersion.Unicode);
+                // and is disposed after every view is processed, or when the export fails.
+                personalStorage = Aspose.Email.Storage.Pst.PersonalStorage.Create(OutputFileName, Aspose.Email.Storage.Pst.FileFormatVersion.Unicode);
                 // The Contacts folder is made before any view is read. This lets the contact
                 // branch always find it by name under the root.
                 personalStorage.CreatePredefinedFolder("Contacts", Aspose.Email.Storage.Pst.StandardIpmFolder.Contacts);
@@ -2113,7 +2120,7 @@ namespace NsfToPstConvertor
                                                         {
                                                             Domino.NotesItem Date = notesDoc.GetFirstItem("DeliveredDate");
                                                             System.Globalization.CultureInfo provider = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
-                                                            DateTime curDate = DateTime.Parse(Date.Text, provider);
+                                                            MailMessage.Date = DateTime.Parse(Date.Text, provider);
                                                         }
                                                         catch
                                                         {
@@ -2284,8 +2291,8 @@ namespace NsfToPstConvertor
                     {
                     }
                 }
-                // The PST file is finished and closed only after all views are done. An exception
-                // that escapes the outer try leaves it open.
+                // The PST file is finished and closed after all views are done, or in the outer
+                // catch when an exception escapes.
                 personalStorage.Dispose();
                 try
                 {
@@ -2302,6 +2309,7 @@ namespace NsfToPstConvertor
             }
             catch
             {
+                if (personalStorage != null) personalStorage.Dispose();
             }
         }
 
@@ -2586,6 +2594,12 @@ namespace NsfToPstConvertor
                                         // Fallback file name for a contact without a usable full
                                         // name.
                                         if (subject == string.Empty) subject = "Missing Email";
+                                        // The contact goes into the saved message as a vCard
+                                        // attachment.
+                                        System.IO.MemoryStream vCard = new System.IO.MemoryStream();
+                                        mapiContact.Save(vCard);
+                                        vCard.Position = 0;
+                                        MailMessage.Attachments.Add(new Aspose.Email.Attachment(vCard, "contact.vcf"));
                                     }
                                     catch
                                     {
@@ -2621,6 +2635,8 @@ namespace NsfToPstConvertor
                                             if (item != null && item.Text != null) Subject = item.Text.Trim();
                                         }
                                         catch { }
+                                        // The appointment's subject names its file.
+                                        subject = Subject;
 
                                         try
                                         {
@@ -2685,11 +2701,14 @@ namespace NsfToPstConvertor
                                                 {
 
                                                 }
-                                                // In this export an appointment only advances the
-                                                // counter. The MailMessage saved further down is
-                                                // still the empty one created for this document.
+                                                // The occurrence goes into the message saved further
+                                                // down as an iCalendar attachment.
                                                 try
                                                 {
+                                                    System.IO.MemoryStream ics = new System.IO.MemoryStream();
+                                                    maC.Save(ics);
+                                                    ics.Position = 0;
+                                                    MailMessage.Attachments.Add(new Aspose.Email.Attachment(ics, "appointment.ics"));
                                                     SetValue(incrTotal = incrTotal + 1, view_name);
                                                 }
                                                 catch
@@ -2757,6 +2776,10 @@ namespace NsfToPstConvertor
                                                     }
                                                     try
                                                     {
+                                                        System.IO.MemoryStream ics = new System.IO.MemoryStream();
+                                                        maC.Save(ics);
+                                                        ics.Position = 0;
+                                                        MailMessage.Attachments.Add(new Aspose.Email.Attachment(ics, "appointment.ics"));
                                                         SetValue(incrTotal = incrTotal + 1, view_name);
                                                     }
                                                     catch
@@ -3020,7 +3043,7 @@ namespace NsfToPstConvertor
                                                         {
                                                             Domino.NotesItem Date = notesDoc.GetFirstItem("DeliveredDate");
                                                             System.Globalization.CultureInfo provider = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
-                                                            DateTime curDate = DateTime.Parse(Date.Text, provider);
+                                                            MailMessage.Date = DateTime.Parse(Date.Text, provider);
                                                         }
                                                         catch
                                                         {

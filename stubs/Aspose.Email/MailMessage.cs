@@ -84,6 +84,12 @@ namespace Aspose.Email
             Content = File.OpenRead(path);
         }
 
+        public Attachment(Stream contentStream, string name)
+        {
+            Name = name;
+            Content = contentStream;
+        }
+
         internal string Name { get; }
         internal Stream Content { get; }
 

@@ -48,7 +48,7 @@ namespace NsfToPstConvertor.Tests
             string output = App.NewFolder();
             using (var app = new App())
             {
-                app.Check("($Inbox)", "Folders");
+                app.Check("($Inbox)", "Folders", "Contacts", "($Calendar)");
                 app.Convert("rdEML", output);
             }
             // On Linux only "/" is invalid in a file name.
@@ -60,6 +60,16 @@ namespace NsfToPstConvertor.Tests
             Assert.Equal("plan.txt: Project plan: ship in May.\n", Written.Attachment(mail));
             mail = MimeMessage.Load(Path.Combine(output, "Folders", "Projects", "Kick-off notes.eml"));
             Assert.Equal("budget.txt: Budget: 1200 EUR\n", Written.Attachment(mail));
+
+            // A contact's message carries its vCard, an appointment's an iCalendar per occurrence.
+            string card = Written.Attachment(MimeMessage.Load(Path.Combine(output, "Contacts", "Ann_Lee.eml")));
+            Assert.StartsWith("contact.vcf: BEGIN:VCARD\n", card);
+            Assert.Contains("\nFN:Ann Lee\n", card);
+            Assert.Contains("\nTEL;TYPE=WORK,VOICE:+1 555 0100\n", card);
+            Assert.Contains("\nADR;TYPE=WORK:;;1 Main Street;Springfield;;;\n", card);
+            string[] sync = Written.Attachments(MimeMessage.Load(Path.Combine(output, "($Calendar)", "Weekly sync.eml")));
+            Assert.Equal(new[] { "20260406T090000", "20260413T090000" }, sync.Select(ics => ics.Split(new[] { "DTSTART:" }, StringSplitOptions.None)[1].Substring(0, 15)));
+            Assert.All(sync, ics => Assert.Contains("\nSUMMARY:Weekly sync\nDESCRIPTION:Stand-up\n", ics));
         }
 
         [Fact]
@@ -119,11 +129,13 @@ namespace NsfToPstConvertor.Tests
             string output = App.NewFolder();
             using (var app = new App())
             {
-                app.Check("($Inbox)", "Folders");
+                app.Check("($Inbox)", "Folders", "Contacts");
                 app.Click("rdMBox");
                 app.Convert("rdMBox", output);
             }
             Assert.Equal(6, Written.Mbox(Path.Combine(output, "($Inbox)", "($Inbox).mbox")).Length);
+            Assert.Equal(new[] { "Ann Lee", "Bob Ray" }, Written.Mbox(Path.Combine(output, "Contacts", "Contacts.mbox"))
+                .Select(m => Written.Attachment(m).Split(new[] { "\nFN:" }, StringSplitOptions.None)[1].Split('\n')[0]));
             Assert.Equal("Kick-off notes", Written.Mbox(Path.Combine(output, "Folders", "Projects", "Projects.mbox")).Single().Subject);
         }
     }

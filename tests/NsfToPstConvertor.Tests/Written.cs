@@ -46,12 +46,20 @@ namespace NsfToPstConvertor.Tests
 
         public static string Attachment(MimeMessage message)
         {
-            var part = (MimePart)message.Attachments.Single();
-            using (var content = new MemoryStream())
+            return Attachments(message).Single();
+        }
+
+        // Each attachment as its file name and text, with the line endings of the MIME file.
+        public static string[] Attachments(MimeMessage message)
+        {
+            return message.Attachments.Cast<MimePart>().Select(part =>
             {
-                part.Content.DecodeTo(content);
-                return part.FileName + ": " + Encoding.UTF8.GetString(content.ToArray());
-            }
+                using (var content = new MemoryStream())
+                {
+                    part.Content.DecodeTo(content);
+                    return part.FileName + ": " + Encoding.UTF8.GetString(content.ToArray());
+                }
+            }).ToArray();
         }
     }
 }
