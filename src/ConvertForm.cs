@@ -14,8 +14,8 @@ namespace NsfToPstConvertor
 
     public partial class ConvertForm : Form
     {
-        string ci;
-        public string FileType { get { return ci; } set { ci = value; } }
+        string fileType;
+        public string FileType { get { return fileType; } set { fileType = value; } }
         public ConvertForm()
         {
             InitializeComponent();
@@ -54,8 +54,8 @@ namespace NsfToPstConvertor
                 CallRecursive(treeViewLeftMenu);
 
                 // Makes sure the EMLX temp folder exists in the user temp path before any export.
-                string DT = System.IO.Path.GetTempPath() + "EMLX\\";
-                if (!System.IO.Directory.Exists(DT)) System.IO.Directory.CreateDirectory(DT);
+                string emlxTempFolder = System.IO.Path.GetTempPath() + "EMLX\\";
+                if (!System.IO.Directory.Exists(emlxTempFolder)) System.IO.Directory.CreateDirectory(emlxTempFolder);
                 // Start each form session with an empty appointment duplicate list.
                 arrDUP.Clear();
             }
@@ -70,22 +70,22 @@ namespace NsfToPstConvertor
         /// </summary>
         private bool IsChecked(string key)
         {
-            IEnumerable<string> stringQuery2;
-            bool IIC = false;
+            IEnumerable<string> matches;
+            bool isChecked = false;
             try
             {
-                stringQuery2 = from stringToCheck in arr_Selected_Folders
+                matches = from stringToCheck in arr_Selected_Folders
                                where stringToCheck.Equals(key)
                                select stringToCheck;
 
-                IIC = !string.IsNullOrEmpty(Convert.ToString(stringQuery2.First()));
+                isChecked = !string.IsNullOrEmpty(Convert.ToString(matches.First()));
 
             }
             catch
             {
-                IIC = false;
+                isChecked = false;
             }
-            return IIC;
+            return isChecked;
         }
 
 
@@ -246,30 +246,30 @@ namespace NsfToPstConvertor
                     FileType = "eml";
                     // Each export runs on its own thread so the form stays responsive. Progress
                     // reaches the UI only through SetValue.
-                    System.Threading.Thread myThreaD = new System.Threading.Thread(new System.Threading.ThreadStart(ExportEML));
-                    myThreaD.Start();
+                    System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(ExportEML));
+                    thread.Start();
                 }
                 else if (rdEMLx.Checked)
                 {
                     FileType = "emlx";
-                    System.Threading.Thread myThreaD = new System.Threading.Thread(new System.Threading.ThreadStart(ExportEML));
-                    myThreaD.Start();
+                    System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(ExportEML));
+                    thread.Start();
                 }
                 else if (rdMSG.Checked)
                 {
                     FileType = "msg";
-                    System.Threading.Thread myThreaD = new System.Threading.Thread(new System.Threading.ThreadStart(ExportEML));
-                    myThreaD.Start();
+                    System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(ExportEML));
+                    thread.Start();
                 }
                 else if (rdMBox.Checked)
                 {
-                    System.Threading.Thread myThreaD = new System.Threading.Thread(new System.Threading.ThreadStart(ExportMBox));
-                    myThreaD.Start();
+                    System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(ExportMBox));
+                    thread.Start();
                 }
                 else if (rdPST.Checked)
                 {
-                    System.Threading.Thread myThreaD = new System.Threading.Thread(new System.Threading.ThreadStart(ExportPSTFile));
-                    myThreaD.Start();
+                    System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(ExportPSTFile));
+                    thread.Start();
                 }
             }
             catch
@@ -277,7 +277,7 @@ namespace NsfToPstConvertor
             }
         }
 
-        public void myButton_Click(object sender, EventArgs e)
+        public void btnBrowse_Click(object sender, EventArgs e)
         {
             DialogResult result;
             if (rdPST.Checked)
@@ -505,8 +505,8 @@ namespace NsfToPstConvertor
         private void OpenNSFFile(string filename)
         {
             GlobalNSFFileName = filename;
-            System.Threading.Thread myThreaD = new System.Threading.Thread(new System.Threading.ThreadStart(OPENFILE));
-            myThreaD.Start();
+            System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(OPENFILE));
+            thread.Start();
         }
 
         /// <summary>
@@ -733,10 +733,10 @@ namespace NsfToPstConvertor
                         string key = keys;
                         // A view name that no longer resolves throws here, and the catch skips the
                         // whole view.
-                        Domino.NotesView todaysOrdersView = db.GetView(keys);
-                        Domino.NotesViewNavigator todaysOrders = todaysOrdersView.CreateViewNav();
-                        Domino.NotesViewEntry orderEntry = todaysOrders.GetFirstDocument();
-                        string view_name = todaysOrdersView.Name;
+                        Domino.NotesView notesView = db.GetView(keys);
+                        Domino.NotesViewNavigator viewNavigator = notesView.CreateViewNav();
+                        Domino.NotesViewEntry viewEntry = viewNavigator.GetFirstDocument();
+                        string view_name = notesView.Name;
                         // Only the second path segment is kept: "Folders\Work" becomes "Work", and
                         // "A\B\C" becomes "B". view_name is used for the progress label and for
                         // the mbox file name.
@@ -765,7 +765,7 @@ namespace NsfToPstConvertor
                             string newFolder = folder_namess;
                         }
                         int kr = 0;
-                        while (orderEntry != null)
+                        while (viewEntry != null)
                         {
                             try
                             {
@@ -774,11 +774,11 @@ namespace NsfToPstConvertor
                                 // visited, including ones that threw.
                                 if (kr == 10) break;
 
-                                NotesDocument notesDoc = orderEntry.Document;
+                                NotesDocument notesDoc = viewEntry.Document;
                                 Domino.NotesItem formItem = notesDoc.GetFirstItem("Form");
                                 // A Person document met in a non-contacts view is skipped; the
                                 // view goes on with its next document.
-                                if (formItem != null && formItem.Text == "Person" && isContactMessage == false) { orderEntry = todaysOrders.GetNextDocument(orderEntry); kr = kr + 1; continue; }// person
+                                if (formItem != null && formItem.Text == "Person" && isContactMessage == false) { viewEntry = viewNavigator.GetNextDocument(viewEntry); kr = kr + 1; continue; }// person
                                 Aspose.Email.Mapi.MapiContact mapiContact = new Aspose.Email.Mapi.MapiContact();
                                 Aspose.Email.MailMessage MailMessage = new Aspose.Email.MailMessage();
                                 object[] items = (object[])notesDoc.Items;
@@ -789,9 +789,9 @@ namespace NsfToPstConvertor
                                     {
                                         try
                                         {
-                                            Domino.NotesItem PhMmber = notesDoc.GetFirstItem("Full Name");
-                                            if (PhMmber != null && PhMmber.Text != null)
-                                                mapiContact.NameInfo.DisplayName = ((Domino.NotesItem)PhMmber).Text;
+                                            Domino.NotesItem FullName = notesDoc.GetFirstItem("Full Name");
+                                            if (FullName != null && FullName.Text != null)
+                                                mapiContact.NameInfo.DisplayName = ((Domino.NotesItem)FullName).Text;
                                         }
                                         catch
                                         {
@@ -817,11 +817,11 @@ namespace NsfToPstConvertor
                                         }
                                         try
                                         {
-                                            Domino.NotesItem MAil = notesDoc.GetFirstItem("MailAddress");
-                                            if (MAil != null && MAil.Text != null)
+                                            Domino.NotesItem MailAddress = notesDoc.GetFirstItem("MailAddress");
+                                            if (MailAddress != null && MailAddress.Text != null)
                                             {
-                                                mapiContact.ElectronicAddresses.Email1 = (Aspose.Email.Mapi.MapiContactElectronicAddress)((Domino.NotesItem)MAil).Text;
-                                                subject = ((Domino.NotesItem)MAil).Text.Split('@')[0];
+                                                mapiContact.ElectronicAddresses.Email1 = (Aspose.Email.Mapi.MapiContactElectronicAddress)((Domino.NotesItem)MailAddress).Text;
+                                                subject = ((Domino.NotesItem)MailAddress).Text.Split('@')[0];
                                             }
                                             // With no mail address, the full name with spaces as
                                             // underscores is used, e.g. "Jo Doe" gives "Jo_Doe".
@@ -830,9 +830,9 @@ namespace NsfToPstConvertor
                                                 try
                                                 {
 
-                                                    Domino.NotesItem PhName = notesDoc.GetFirstItem("Full Name");
-                                                    if (PhName != null && PhName.Text != null)
-                                                        subject = ((Domino.NotesItem)PhName).Text.Replace(" ", "_").Trim();
+                                                    Domino.NotesItem FullName = notesDoc.GetFirstItem("Full Name");
+                                                    if (FullName != null && FullName.Text != null)
+                                                        subject = ((Domino.NotesItem)FullName).Text.Replace(" ", "_").Trim();
                                                 }
                                                 catch
                                                 {
@@ -1166,8 +1166,8 @@ namespace NsfToPstConvertor
                                                 {
                                                     try
                                                     {
-                                                        string chk = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
-                                                        if (!System.IO.Directory.Exists(chk)) System.IO.Directory.CreateDirectory(chk);
+                                                        string tempFolder = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
+                                                        if (!System.IO.Directory.Exists(tempFolder)) System.IO.Directory.CreateDirectory(tempFolder);
 
                                                         if (embed != null)
                                                         {
@@ -1180,17 +1180,17 @@ namespace NsfToPstConvertor
                                                                 // GetAttachmentPath throws for a name that does not
                                                                 // resolve into the temp folder. The catch just below
                                                                 // then skips that attachment.
-                                                                string ins = GetAttachmentPath(chk, (string)embed.Name);
+                                                                string attachmentPath = GetAttachmentPath(tempFolder, (string)embed.Name);
                                                                 // An attachment whose file name already exists in
                                                                 // the temp folder is not extracted or attached.
                                                                 // Within one message, only the first of several
                                                                 // attachments with the same name is kept.
-                                                                if (!System.IO.File.Exists(ins))
+                                                                if (!System.IO.File.Exists(attachmentPath))
                                                                 {
                                                                     try
                                                                     {
-                                                                        embedObject.ExtractFile(ins);
-                                                                        MailMessage.Attachments.Add(new Aspose.Email.Attachment(ins));
+                                                                        embedObject.ExtractFile(attachmentPath);
+                                                                        MailMessage.Attachments.Add(new Aspose.Email.Attachment(attachmentPath));
                                                                     }
                                                                     catch
                                                                     {
@@ -1213,19 +1213,19 @@ namespace NsfToPstConvertor
                                                 {
                                                     // Recreated here because it is deleted after every
                                                     // written message.
-                                                    string chk = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
-                                                    if (!System.IO.Directory.Exists(chk)) System.IO.Directory.CreateDirectory(chk);
+                                                    string tempFolder = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
+                                                    if (!System.IO.Directory.Exists(tempFolder)) System.IO.Directory.CreateDirectory(tempFolder);
                                                     // For an ATTACHMENT item, the first value holds the
                                                     // attachment's file name. It is used both as the
                                                     // lookup key and as the temp file name.
                                                     string AttachmentName = ((object[])item.Values)[0].ToString();
-                                                    string ins = GetAttachmentPath(chk, AttachmentName);
-                                                    if (!System.IO.File.Exists(ins))
+                                                    string attachmentPath = GetAttachmentPath(tempFolder, AttachmentName);
+                                                    if (!System.IO.File.Exists(attachmentPath))
                                                     {
                                                         try
                                                         {
-                                                            notesDoc.GetAttachment(AttachmentName).ExtractFile(ins);
-                                                            MailMessage.Attachments.Add(new Aspose.Email.Attachment(ins));
+                                                            notesDoc.GetAttachment(AttachmentName).ExtractFile(attachmentPath);
+                                                            MailMessage.Attachments.Add(new Aspose.Email.Attachment(attachmentPath));
                                                         }
                                                         catch
                                                         {
@@ -1252,8 +1252,8 @@ namespace NsfToPstConvertor
                                     // folder can be deleted after the message has been written to
                                     // the mbox.
                                     MailMessage.Attachments.Dispose();
-                                    string chk = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted";
-                                    System.IO.Directory.Delete(chk, true);
+                                    string tempFolder = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted";
+                                    System.IO.Directory.Delete(tempFolder, true);
                                 }
                                 catch
                                 {
@@ -1268,7 +1268,7 @@ namespace NsfToPstConvertor
                             {
                                 // If moving to the next entry throws, the rest of this view is
                                 // abandoned.
-                                orderEntry = todaysOrders.GetNextDocument(orderEntry);
+                                viewEntry = viewNavigator.GetNextDocument(viewEntry);
                             }
                             catch { break; }
                             // Counted even when the document failed, so bad documents use up the
@@ -1320,13 +1320,13 @@ namespace NsfToPstConvertor
                     try
                     {
                         string key = keys;
-                        Domino.NotesView todaysOrdersView = db.GetView(keys);
+                        Domino.NotesView notesView = db.GetView(keys);
 
                         // The navigator walks documents in view order. GetNextDocument moves on
                         // from the current entry.
-                        Domino.NotesViewNavigator todaysOrders = todaysOrdersView.CreateViewNav();
-                        Domino.NotesViewEntry orderEntry = todaysOrders.GetFirstDocument();
-                        string view_name = todaysOrdersView.Name;
+                        Domino.NotesViewNavigator viewNavigator = notesView.CreateViewNav();
+                        Domino.NotesViewEntry viewEntry = viewNavigator.GetFirstDocument();
+                        string view_name = notesView.Name;
                         if (view_name.Contains("\\")) view_name = view_name.Split('\\')[1].Trim();
                         // Reset per view. The real value is set per document from its Form item
                         // below.
@@ -1353,7 +1353,7 @@ namespace NsfToPstConvertor
                             else curFolderInfo = curFolderInfo.GetSubFolder(recurPath);
                         }
                         int kr = 0;
-                        while (orderEntry != null)
+                        while (viewEntry != null)
                         {
                             try
                             {
@@ -1363,9 +1363,9 @@ namespace NsfToPstConvertor
                                 // towards the 10.
                                 if (kr == 10) break;
 
-                                NotesDocument notesDoc = orderEntry.Document;
+                                NotesDocument notesDoc = viewEntry.Document;
                                 Domino.NotesItem formItem = notesDoc.GetFirstItem("Form");
-                                bool jj = false;
+                                bool isTranscript = false;
 
 
                                 object[] items1 = (object[])notesDoc.Items;
@@ -1374,11 +1374,11 @@ namespace NsfToPstConvertor
                                 {
                                     try
                                     {
-                                        Domino.NotesItem nn = (Domino.NotesItem)n;
+                                        Domino.NotesItem item = (Domino.NotesItem)n;
                                         // A document counts as a transcript when any item whose
                                         // name contains "Transcript" has the text "1". Its date
                                         // then comes from StartDateTime instead of PostedDate.
-                                        if (nn.Name.Contains("Transcript") && nn.Text == "1") jj = true;
+                                        if (item.Name.Contains("Transcript") && item.Text == "1") isTranscript = true;
                                     }
                                     catch
                                     {
@@ -1459,9 +1459,9 @@ namespace NsfToPstConvertor
                                     {
                                         try
                                         {
-                                            Domino.NotesItem PhMmber = notesDoc.GetFirstItem("Full Name");
-                                            if (PhMmber != null && PhMmber.Text != null)
-                                                mapiContact.NameInfo.DisplayName = ((Domino.NotesItem)PhMmber).Text;
+                                            Domino.NotesItem FullName = notesDoc.GetFirstItem("Full Name");
+                                            if (FullName != null && FullName.Text != null)
+                                                mapiContact.NameInfo.DisplayName = ((Domino.NotesItem)FullName).Text;
                                         }
                                         catch
                                         {
@@ -1487,9 +1487,9 @@ namespace NsfToPstConvertor
                                         }
                                         try
                                         {
-                                            Domino.NotesItem MAil = notesDoc.GetFirstItem("MailAddress");
-                                            if (MAil != null && MAil.Text != null)
-                                                mapiContact.ElectronicAddresses.Email1 = (Aspose.Email.Mapi.MapiContactElectronicAddress)((Domino.NotesItem)MAil).Text;
+                                            Domino.NotesItem MailAddress = notesDoc.GetFirstItem("MailAddress");
+                                            if (MailAddress != null && MailAddress.Text != null)
+                                                mapiContact.ElectronicAddresses.Email1 = (Aspose.Email.Mapi.MapiContactElectronicAddress)((Domino.NotesItem)MailAddress).Text;
                                         }
                                         catch
                                         {
@@ -1661,7 +1661,7 @@ namespace NsfToPstConvertor
                                 {
                                     try
                                     {
-                                        Aspose.Email.Mapi.MapiCalendar maC = new Aspose.Email.Mapi.MapiCalendar();
+                                        Aspose.Email.Mapi.MapiCalendar mapiCalendar = new Aspose.Email.Mapi.MapiCalendar();
                                         StringBuilder BodyBuilder = new StringBuilder();
                                         string StartTime = string.Empty;
                                         string EndTime = string.Empty;
@@ -1723,7 +1723,7 @@ namespace NsfToPstConvertor
                                                     // the MapiCalendar default.
                                                     if (StartTime != string.Empty)
                                                     {
-                                                        maC.StartDate = Convert.ToDateTime(StartTime);
+                                                        mapiCalendar.StartDate = Convert.ToDateTime(StartTime);
                                                     }
                                                 }
                                                 catch
@@ -1733,7 +1733,7 @@ namespace NsfToPstConvertor
                                                 {
                                                     if (EndTime != string.Empty)
                                                     {
-                                                        maC.EndDate = Convert.ToDateTime(EndTime);
+                                                        mapiCalendar.EndDate = Convert.ToDateTime(EndTime);
                                                     }
                                                 }
                                                 catch
@@ -1744,7 +1744,7 @@ namespace NsfToPstConvertor
                                                 {
                                                     if (Subject != string.Empty)
                                                     {
-                                                        maC.Subject = Convert.ToString(Subject);
+                                                        mapiCalendar.Subject = Convert.ToString(Subject);
                                                     }
                                                 }
                                                 catch
@@ -1753,7 +1753,7 @@ namespace NsfToPstConvertor
                                                 }
                                                 try
                                                 {
-                                                    maC.Body = Convert.ToString(Body);
+                                                    mapiCalendar.Body = Convert.ToString(Body);
                                                 }
                                                 catch
                                                 {
@@ -1763,7 +1763,7 @@ namespace NsfToPstConvertor
                                                 {
                                                     // The counter moves only when the item was actually
                                                     // added to the folder.
-                                                    curFolderInfo.AddMapiMessageItem(maC);
+                                                    curFolderInfo.AddMapiMessageItem(mapiCalendar);
                                                     SetValue(incrTotal = incrTotal + 1, view_name);
                                                 }
                                                 catch
@@ -1785,7 +1785,7 @@ namespace NsfToPstConvertor
                                             // the remaining occurrences of this document.
                                             for (int i = 0; i < startTimeMulti.Length; i++)
                                             {
-                                                // The same maC object is reused for every
+                                                // The same mapiCalendar object is reused for every
                                                 // occurrence. Each pass overwrites its dates before
                                                 // it is added again, so a part with an empty or
                                                 // unparsable time keeps the previous occurrence's
@@ -1801,7 +1801,7 @@ namespace NsfToPstConvertor
                                                     {
                                                         if (StartTime != string.Empty)
                                                         {
-                                                            maC.StartDate = Convert.ToDateTime(StartTime);
+                                                            mapiCalendar.StartDate = Convert.ToDateTime(StartTime);
                                                         }
                                                     }
                                                     catch
@@ -1811,7 +1811,7 @@ namespace NsfToPstConvertor
                                                     {
                                                         if (EndTime != string.Empty)
                                                         {
-                                                            maC.EndDate = Convert.ToDateTime(EndTime);
+                                                            mapiCalendar.EndDate = Convert.ToDateTime(EndTime);
                                                         }
                                                     }
                                                     catch
@@ -1822,7 +1822,7 @@ namespace NsfToPstConvertor
                                                     {
                                                         if (Subject != string.Empty)
                                                         {
-                                                            maC.Subject = Convert.ToString(Subject);
+                                                            mapiCalendar.Subject = Convert.ToString(Subject);
                                                         }
                                                     }
                                                     catch
@@ -1831,7 +1831,7 @@ namespace NsfToPstConvertor
                                                     }
                                                     try
                                                     {
-                                                        maC.Body = Convert.ToString(Body);
+                                                        mapiCalendar.Body = Convert.ToString(Body);
                                                     }
                                                     catch
                                                     {
@@ -1839,7 +1839,7 @@ namespace NsfToPstConvertor
                                                     }
                                                     try
                                                     {
-                                                        curFolderInfo.AddMapiMessageItem(maC);
+                                                        curFolderInfo.AddMapiMessageItem(mapiCalendar);
                                                         SetValue(incrTotal = incrTotal + 1, view_name);
                                                     }
                                                     catch
@@ -1937,7 +1937,7 @@ namespace NsfToPstConvertor
                                         {
                                         }
 
-                                        bool isSubFolder = false;
+                                        bool isFromEmpty = false;
                                         bool FromMatched = false;
 
                                         try
@@ -1953,9 +1953,9 @@ namespace NsfToPstConvertor
                                             }
                                             try
                                             {
-                                                // With no usable From, isSubFolder makes the block
+                                                // With no usable From, isFromEmpty makes the block
                                                 // further down read INetFrom instead.
-                                                if (From == null || From.Text == null || From.Text.Trim() == string.Empty) isSubFolder = true;
+                                                if (From == null || From.Text == null || From.Text.Trim() == string.Empty) isFromEmpty = true;
                                             }
                                             catch
                                             {
@@ -1972,15 +1972,15 @@ namespace NsfToPstConvertor
                                                     // addresses are kept whole. The result is added as
                                                     // an extra From header.
                                                     if (From.Text.Trim() != string.Empty) FromMatched = true;
-                                                    string dx = From.Text.Trim();
+                                                    string fromName = From.Text.Trim();
                                                     // Internet addresses are kept as they are. Notes
                                                     // names are cut to the text before the first "/".
-                                                    if (!dx.Contains("@"))
+                                                    if (!fromName.Contains("@"))
                                                     {
-                                                        string dr = From.Text.Trim().Replace("CN=", string.Empty);
-                                                        dx = dr.Split('/')[0].Trim();
+                                                        string notesName = From.Text.Trim().Replace("CN=", string.Empty);
+                                                        fromName = notesName.Split('/')[0].Trim();
                                                     }
-                                                    MailMessage.Headers.Add("From", dx);
+                                                    MailMessage.Headers.Add("From", fromName);
                                                 }
                                             }
                                             catch
@@ -2003,16 +2003,16 @@ namespace NsfToPstConvertor
                                                 try
                                                 {
                                                     Domino.NotesItem From = notesDoc.GetFirstItem("INetFrom");
-                                                    string dx = From.Text.Trim();
+                                                    string fromName = From.Text.Trim();
                                                     // Same name shortening as above, applied to
                                                     // INetFrom.
-                                                    if (!dx.Contains("@"))
+                                                    if (!fromName.Contains("@"))
                                                     {
-                                                        string dr = From.Text.Trim().Replace("CN=", string.Empty);
-                                                        dx = dr.Split('/')[0].Trim();
+                                                        string notesName = From.Text.Trim().Replace("CN=", string.Empty);
+                                                        fromName = notesName.Split('/')[0].Trim();
                                                     }
-                                                    if (dx != string.Empty) FromMatched = true;
-                                                    MailMessage.Headers.Add("From", dx);
+                                                    if (fromName != string.Empty) FromMatched = true;
+                                                    MailMessage.Headers.Add("From", fromName);
                                                 }
                                                 catch
                                                 {
@@ -2023,7 +2023,7 @@ namespace NsfToPstConvertor
                                         {
                                             // Runs only when From was empty, taking sender and
                                             // header from INetFrom.
-                                            if (isSubFolder == true)
+                                            if (isFromEmpty == true)
                                             {
                                                 Domino.NotesItem From = notesDoc.GetFirstItem("INetFrom");
                                                 if (From != null && From.Text != null)
@@ -2032,13 +2032,13 @@ namespace NsfToPstConvertor
                                                 {
                                                     try
                                                     {
-                                                        string dx = From.Text.Trim();
-                                                        if (!dx.Contains("@"))
+                                                        string fromName = From.Text.Trim();
+                                                        if (!fromName.Contains("@"))
                                                         {
-                                                            string dr = From.Text.Trim().Replace("CN=", string.Empty);
-                                                            dx = dr.Split('/')[0].Trim();
+                                                            string notesName = From.Text.Trim().Replace("CN=", string.Empty);
+                                                            fromName = notesName.Split('/')[0].Trim();
                                                         }
-                                                        MailMessage.Headers.Add("From", dx.Trim());
+                                                        MailMessage.Headers.Add("From", fromName.Trim());
                                                     }
                                                     catch
                                                     {
@@ -2061,7 +2061,7 @@ namespace NsfToPstConvertor
 
                                         // For transcripts the date is taken from StartDateTime.
                                         // EndDateTime is used only if that parse throws.
-                                        if (jj == true)
+                                        if (isTranscript == true)
                                         {
                                             try
                                             {
@@ -2155,8 +2155,8 @@ namespace NsfToPstConvertor
                                                     {
                                                         try
                                                         {
-                                                            string chk = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
-                                                            if (!System.IO.Directory.Exists(chk)) System.IO.Directory.CreateDirectory(chk);
+                                                            string tempFolder = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
+                                                            if (!System.IO.Directory.Exists(tempFolder)) System.IO.Directory.CreateDirectory(tempFolder);
 
                                                             if (embed != null)
                                                             {
@@ -2164,15 +2164,15 @@ namespace NsfToPstConvertor
                                                                 {
                                                                     Domino.NotesEmbeddedObject embedObject = (Domino.NotesEmbeddedObject)notesDoc.GetAttachment(embed.Name);
 
-                                                                    string ins = GetAttachmentPath(chk, (string)embed.Name);
+                                                                    string attachmentPath = GetAttachmentPath(tempFolder, (string)embed.Name);
                                                                     // Same rule: an existing temp file of that name
                                                                     // means the attachment is skipped.
-                                                                    if (!System.IO.File.Exists(ins))
+                                                                    if (!System.IO.File.Exists(attachmentPath))
                                                                     {
                                                                         try
                                                                         {
-                                                                            embedObject.ExtractFile(ins);
-                                                                            MailMessage.Attachments.Add(new Aspose.Email.Attachment(ins));
+                                                                            embedObject.ExtractFile(attachmentPath);
+                                                                            MailMessage.Attachments.Add(new Aspose.Email.Attachment(attachmentPath));
                                                                         }
                                                                         catch
                                                                         {
@@ -2193,19 +2193,19 @@ namespace NsfToPstConvertor
                                                 {
                                                     try
                                                     {
-                                                        string chk = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
+                                                        string tempFolder = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
                                                         // The temp folder may have been deleted after the
                                                         // previous document, so it is recreated before each
                                                         // extraction.
-                                                        if (!System.IO.Directory.Exists(chk)) System.IO.Directory.CreateDirectory(chk);
+                                                        if (!System.IO.Directory.Exists(tempFolder)) System.IO.Directory.CreateDirectory(tempFolder);
                                                         string AttachmentName = ((object[])item.Values)[0].ToString();
-                                                        string ins = GetAttachmentPath(chk, AttachmentName);
-                                                        if (!System.IO.File.Exists(ins))
+                                                        string attachmentPath = GetAttachmentPath(tempFolder, AttachmentName);
+                                                        if (!System.IO.File.Exists(attachmentPath))
                                                         {
                                                             try
                                                             {
-                                                                notesDoc.GetAttachment(AttachmentName).ExtractFile(ins);
-                                                                MailMessage.Attachments.Add(new Aspose.Email.Attachment(ins));
+                                                                notesDoc.GetAttachment(AttachmentName).ExtractFile(attachmentPath);
+                                                                MailMessage.Attachments.Add(new Aspose.Email.Attachment(attachmentPath));
                                                             }
                                                             catch
                                                             {
@@ -2264,8 +2264,8 @@ namespace NsfToPstConvertor
                                             // delete fail. A failed delete is ignored, and the
                                             // folder is recreated by the next attachment.
                                             MailMessage.Attachments.Dispose();
-                                            string chk = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted";
-                                            System.IO.Directory.Delete(chk, true);
+                                            string tempFolder = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted";
+                                            System.IO.Directory.Delete(tempFolder, true);
                                         }
                                         catch
                                         {
@@ -2281,7 +2281,7 @@ namespace NsfToPstConvertor
                             }
                             try
                             {
-                                orderEntry = todaysOrders.GetNextDocument(orderEntry);
+                                viewEntry = viewNavigator.GetNextDocument(viewEntry);
                             }
                             catch { break; }
                             kr = kr + 1;
@@ -2340,12 +2340,12 @@ namespace NsfToPstConvertor
                             System.IO.Directory.CreateDirectory(FinalOutputLocation);
                         }
 
-                        Domino.NotesView todaysOrdersView = db.GetView(keys);
+                        Domino.NotesView notesView = db.GetView(keys);
                        
 
-                        Domino.NotesViewNavigator todaysOrders = todaysOrdersView.CreateViewNav();
-                        Domino.NotesViewEntry orderEntry = todaysOrders.GetFirstDocument();
-                        string view_name = todaysOrdersView.Name;
+                        Domino.NotesViewNavigator viewNavigator = notesView.CreateViewNav();
+                        Domino.NotesViewEntry viewEntry = viewNavigator.GetFirstDocument();
+                        string view_name = notesView.Name;
                         if (view_name.Contains("\\")) view_name = view_name.Split('\\')[1].Trim();
                         isContactMessage = false;
                         bool isAppointment = false;
@@ -2355,23 +2355,23 @@ namespace NsfToPstConvertor
                         string[] folder_name = key.Split('\\');
                         // Counts entries visited in this view for the 10-entry limit.
                         int kr = 0;
-                        while (orderEntry != null)
+                        while (viewEntry != null)
                         {
                             try
                             {
                                 // Per-view limit of 10 documents. A failed document still uses up
                                 // one of the 10.
                                 if (kr == 10) break;
-                                NotesDocument notesDoc = orderEntry.Document;
+                                NotesDocument notesDoc = viewEntry.Document;
                                 Domino.NotesItem formItem = notesDoc.GetFirstItem("Form");
-                                bool jj = false;
+                                bool isTranscript = false;
                                 object[] items1 = (object[])notesDoc.Items;
                                 foreach (var n in items1)
                                 {
                                     try
                                     {
-                                        Domino.NotesItem nn = (Domino.NotesItem)n;
-                                        if (nn.Name.Contains("Transcript") && nn.Text == "1") jj = true;
+                                        Domino.NotesItem item = (Domino.NotesItem)n;
+                                        if (item.Name.Contains("Transcript") && item.Text == "1") isTranscript = true;
                                     }
                                     catch
                                     {
@@ -2394,13 +2394,13 @@ namespace NsfToPstConvertor
                                     {
                                         try
                                         {
-                                            Domino.NotesItem PhMmber = notesDoc.GetFirstItem("Full Name");
-                                            if (PhMmber != null && PhMmber.Text != null)
-                                                mapiContact.NameInfo.DisplayName = ((Domino.NotesItem)PhMmber).Text;
-                                            // Runs even when PhMmber is null or has no text. The
+                                            Domino.NotesItem FullName = notesDoc.GetFirstItem("Full Name");
+                                            if (FullName != null && FullName.Text != null)
+                                                mapiContact.NameInfo.DisplayName = ((Domino.NotesItem)FullName).Text;
+                                            // Runs even when FullName is null or has no text. The
                                             // resulting exception is caught and subject stays
                                             // empty until the fallback below.
-                                            subject = PhMmber.Text.Replace(" ", "_").Trim();
+                                            subject = FullName.Text.Replace(" ", "_").Trim();
                                         }
                                         catch
                                         {
@@ -2426,9 +2426,9 @@ namespace NsfToPstConvertor
                                         }
                                         try
                                         {
-                                            Domino.NotesItem MAil = notesDoc.GetFirstItem("MailAddress");
-                                            if (MAil != null && MAil.Text != null)
-                                                mapiContact.ElectronicAddresses.Email1 = (Aspose.Email.Mapi.MapiContactElectronicAddress)((Domino.NotesItem)MAil).Text;
+                                            Domino.NotesItem MailAddress = notesDoc.GetFirstItem("MailAddress");
+                                            if (MailAddress != null && MailAddress.Text != null)
+                                                mapiContact.ElectronicAddresses.Email1 = (Aspose.Email.Mapi.MapiContactElectronicAddress)((Domino.NotesItem)MailAddress).Text;
                                         }
                                         catch
                                         {
@@ -2609,7 +2609,7 @@ namespace NsfToPstConvertor
                                 {
                                     try
                                     {
-                                        Aspose.Email.Mapi.MapiCalendar maC = new Aspose.Email.Mapi.MapiCalendar();
+                                        Aspose.Email.Mapi.MapiCalendar mapiCalendar = new Aspose.Email.Mapi.MapiCalendar();
                                         StringBuilder BodyBuilder = new StringBuilder();
                                         string StartTime = string.Empty;
                                         string EndTime = string.Empty;
@@ -2665,7 +2665,7 @@ namespace NsfToPstConvertor
                                                 {
                                                     if (StartTime != string.Empty)
                                                     {
-                                                        maC.StartDate = Convert.ToDateTime(StartTime);
+                                                        mapiCalendar.StartDate = Convert.ToDateTime(StartTime);
                                                     }
                                                 }
                                                 catch
@@ -2675,7 +2675,7 @@ namespace NsfToPstConvertor
                                                 {
                                                     if (EndTime != string.Empty)
                                                     {
-                                                        maC.EndDate = Convert.ToDateTime(EndTime);
+                                                        mapiCalendar.EndDate = Convert.ToDateTime(EndTime);
                                                     }
                                                 }
                                                 catch
@@ -2686,7 +2686,7 @@ namespace NsfToPstConvertor
                                                 {
                                                     if (Subject != string.Empty)
                                                     {
-                                                        maC.Subject = Convert.ToString(Subject);
+                                                        mapiCalendar.Subject = Convert.ToString(Subject);
                                                     }
                                                 }
                                                 catch
@@ -2695,7 +2695,7 @@ namespace NsfToPstConvertor
                                                 }
                                                 try
                                                 {
-                                                    maC.Body = Convert.ToString(Body);
+                                                    mapiCalendar.Body = Convert.ToString(Body);
                                                 }
                                                 catch
                                                 {
@@ -2706,7 +2706,7 @@ namespace NsfToPstConvertor
                                                 try
                                                 {
                                                     System.IO.MemoryStream ics = new System.IO.MemoryStream();
-                                                    maC.Save(ics);
+                                                    mapiCalendar.Save(ics);
                                                     ics.Position = 0;
                                                     MailMessage.Attachments.Add(new Aspose.Email.Attachment(ics, "appointment.ics"));
                                                     SetValue(incrTotal = incrTotal + 1, view_name);
@@ -2738,7 +2738,7 @@ namespace NsfToPstConvertor
                                                     {
                                                         if (StartTime != string.Empty)
                                                         {
-                                                            maC.StartDate = Convert.ToDateTime(StartTime);
+                                                            mapiCalendar.StartDate = Convert.ToDateTime(StartTime);
                                                         }
                                                     }
                                                     catch
@@ -2748,7 +2748,7 @@ namespace NsfToPstConvertor
                                                     {
                                                         if (EndTime != string.Empty)
                                                         {
-                                                            maC.EndDate = Convert.ToDateTime(EndTime);
+                                                            mapiCalendar.EndDate = Convert.ToDateTime(EndTime);
                                                         }
                                                     }
                                                     catch
@@ -2759,7 +2759,7 @@ namespace NsfToPstConvertor
                                                     {
                                                         if (Subject != string.Empty)
                                                         {
-                                                            maC.Subject = Convert.ToString(Subject);
+                                                            mapiCalendar.Subject = Convert.ToString(Subject);
                                                         }
                                                     }
                                                     catch
@@ -2768,7 +2768,7 @@ namespace NsfToPstConvertor
                                                     }
                                                     try
                                                     {
-                                                        maC.Body = Convert.ToString(Body);
+                                                        mapiCalendar.Body = Convert.ToString(Body);
                                                     }
                                                     catch
                                                     {
@@ -2777,7 +2777,7 @@ namespace NsfToPstConvertor
                                                     try
                                                     {
                                                         System.IO.MemoryStream ics = new System.IO.MemoryStream();
-                                                        maC.Save(ics);
+                                                        mapiCalendar.Save(ics);
                                                         ics.Position = 0;
                                                         MailMessage.Attachments.Add(new Aspose.Email.Attachment(ics, "appointment.ics"));
                                                         SetValue(incrTotal = incrTotal + 1, view_name);
@@ -2878,7 +2878,7 @@ namespace NsfToPstConvertor
                                         catch
                                         {
                                         }
-                                        bool isSubFolder = false;
+                                        bool isFromEmpty = false;
                                         bool FromMatched = false;
                                         try
                                         {
@@ -2895,7 +2895,7 @@ namespace NsfToPstConvertor
                                             }
                                             try
                                             {
-                                                if (From == null || From.Text == null || From.Text.Trim() == string.Empty) isSubFolder = true;
+                                                if (From == null || From.Text == null || From.Text.Trim() == string.Empty) isFromEmpty = true;
                                             }
                                             catch
                                             {
@@ -2905,13 +2905,13 @@ namespace NsfToPstConvertor
                                                 if (FromMatched == false)
                                                 {
                                                     if (From.Text.Trim() != string.Empty) FromMatched = true;
-                                                    string dx = From.Text.Trim();
-                                                    if (!dx.Contains("@"))
+                                                    string fromName = From.Text.Trim();
+                                                    if (!fromName.Contains("@"))
                                                     {
-                                                        string dr = From.Text.Trim().Replace("CN=", string.Empty);
-                                                        dx = dr.Split('/')[0].Trim();
+                                                        string notesName = From.Text.Trim().Replace("CN=", string.Empty);
+                                                        fromName = notesName.Split('/')[0].Trim();
                                                     }
-                                                    MailMessage.Headers.Add("From", dx);
+                                                    MailMessage.Headers.Add("From", fromName);
                                                 }
                                             }
                                             catch
@@ -2934,14 +2934,14 @@ namespace NsfToPstConvertor
                                                 try
                                                 {
                                                     Domino.NotesItem From = notesDoc.GetFirstItem("INetFrom");
-                                                    string dx = From.Text.Trim();
-                                                    if (!dx.Contains("@"))
+                                                    string fromName = From.Text.Trim();
+                                                    if (!fromName.Contains("@"))
                                                     {
-                                                        string dr = From.Text.Trim().Replace("CN=", string.Empty);
-                                                        dx = dr.Split('/')[0].Trim();
+                                                        string notesName = From.Text.Trim().Replace("CN=", string.Empty);
+                                                        fromName = notesName.Split('/')[0].Trim();
                                                     }
-                                                    if (dx != string.Empty) FromMatched = true;
-                                                    MailMessage.Headers.Add("From", dx);
+                                                    if (fromName != string.Empty) FromMatched = true;
+                                                    MailMessage.Headers.Add("From", fromName);
                                                 }
                                                 catch
                                                 {
@@ -2950,7 +2950,7 @@ namespace NsfToPstConvertor
                                         }
                                         try
                                         {
-                                            if (isSubFolder == true)
+                                            if (isFromEmpty == true)
                                             {
                                                 Domino.NotesItem From = notesDoc.GetFirstItem("INetFrom");
                                                 if (From != null && From.Text != null)
@@ -2959,13 +2959,13 @@ namespace NsfToPstConvertor
                                                 {
                                                     try
                                                     {
-                                                        string dx = From.Text.Trim();
-                                                        if (!dx.Contains("@"))
+                                                        string fromName = From.Text.Trim();
+                                                        if (!fromName.Contains("@"))
                                                         {
-                                                            string dr = From.Text.Trim().Replace("CN=", string.Empty);
-                                                            dx = dr.Split('/')[0].Trim();
+                                                            string notesName = From.Text.Trim().Replace("CN=", string.Empty);
+                                                            fromName = notesName.Split('/')[0].Trim();
                                                         }
-                                                        MailMessage.Headers.Add("From", dx.Trim());
+                                                        MailMessage.Headers.Add("From", fromName.Trim());
                                                     }
                                                     catch
                                                     {
@@ -2987,7 +2987,7 @@ namespace NsfToPstConvertor
                                         }
                                         // Transcript documents take their date from StartDateTime,
                                         // then EndDateTime.
-                                        if (jj == true)
+                                        if (isTranscript == true)
                                         {
                                             try
                                             {
@@ -3077,8 +3077,8 @@ namespace NsfToPstConvertor
                                                     {
                                                         try
                                                         {
-                                                            string chk = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
-                                                            if (!System.IO.Directory.Exists(chk)) System.IO.Directory.CreateDirectory(chk);
+                                                            string tempFolder = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
+                                                            if (!System.IO.Directory.Exists(tempFolder)) System.IO.Directory.CreateDirectory(tempFolder);
 
                                                             if (embed != null)
                                                             {
@@ -3086,13 +3086,13 @@ namespace NsfToPstConvertor
                                                                 {
                                                                     Domino.NotesEmbeddedObject embedObject = (Domino.NotesEmbeddedObject)notesDoc.GetAttachment(embed.Name);
 
-                                                                    string ins = GetAttachmentPath(chk, (string)embed.Name);
-                                                                    if (!System.IO.File.Exists(ins))
+                                                                    string attachmentPath = GetAttachmentPath(tempFolder, (string)embed.Name);
+                                                                    if (!System.IO.File.Exists(attachmentPath))
                                                                     {
                                                                         try
                                                                         {
-                                                                            embedObject.ExtractFile(ins);
-                                                                            MailMessage.Attachments.Add(new Aspose.Email.Attachment(ins));
+                                                                            embedObject.ExtractFile(attachmentPath);
+                                                                            MailMessage.Attachments.Add(new Aspose.Email.Attachment(attachmentPath));
                                                                         }
                                                                         catch
                                                                         {
@@ -3113,18 +3113,18 @@ namespace NsfToPstConvertor
                                                 {
                                                     try
                                                     {
-                                                        string chk = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
-                                                        if (!System.IO.Directory.Exists(chk)) System.IO.Directory.CreateDirectory(chk);
+                                                        string tempFolder = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted\\";
+                                                        if (!System.IO.Directory.Exists(tempFolder)) System.IO.Directory.CreateDirectory(tempFolder);
                                                         string AttachmentName = ((object[])item.Values)[0].ToString();
-                                                        string ins = GetAttachmentPath(chk, AttachmentName);
+                                                        string attachmentPath = GetAttachmentPath(tempFolder, AttachmentName);
                                                         // Same rule: a name collision in the temp folder
                                                         // skips the attachment.
-                                                        if (!System.IO.File.Exists(ins))
+                                                        if (!System.IO.File.Exists(attachmentPath))
                                                         {
                                                             try
                                                             {
-                                                                notesDoc.GetAttachment(AttachmentName).ExtractFile(ins);
-                                                                MailMessage.Attachments.Add(new Aspose.Email.Attachment(ins));
+                                                                notesDoc.GetAttachment(AttachmentName).ExtractFile(attachmentPath);
+                                                                MailMessage.Attachments.Add(new Aspose.Email.Attachment(attachmentPath));
                                                             }
                                                             catch
                                                             {
@@ -3144,16 +3144,16 @@ namespace NsfToPstConvertor
                                     }
                                 }
 
-                                // pp is the suffix used when a file of the same name already
+                                // fileSuffix is the number added when a file of the same name already
                                 // exists: "Hi.eml" becomes "Hi1.eml", then "Hi2.eml", and so on.
-                                int pp = 1;
+                                int fileSuffix = 1;
                                 // The subject becomes the file name. Invalid characters are first
                                 // replaced with "_". If the result still fails the check,
                                 // "No_Subject" is used.
-                                bool fileExistsCheck = IsValidFilename(subject);
-                                if (fileExistsCheck == false) subject = GetSafeFilename(subject);
-                                fileExistsCheck = IsValidFilename(subject);
-                                if (fileExistsCheck == false) subject = "No_Subject";
+                                bool isValidName = IsValidFilename(subject);
+                                if (isValidName == false) subject = GetSafeFilename(subject);
+                                isValidName = IsValidFilename(subject);
+                                if (isValidName == false) subject = "No_Subject";
                                 string FileName = string.Empty;
 
                                 // Only eml, emlx and msg are handled. FileType is set by the
@@ -3169,12 +3169,12 @@ namespace NsfToPstConvertor
                                     {
                                         // Stops at the first name not present on disk.
                                         if (System.IO.File.Exists(FileName) == false) break;
-                                        if (FileType == "eml") FileName = FinalOutputLocation + "\\" + subject + pp.ToString() + ".eml";
-                                        else if (FileType == "emlx") FileName = FinalOutputLocation + "\\" + subject + pp.ToString() + ".emlx";
-                                        else if (FileType == "msg") FileName = FinalOutputLocation + "\\" + subject + pp.ToString() + ".msg";
-                                        // pp only goes up, so the suffix keeps rising until a free
+                                        if (FileType == "eml") FileName = FinalOutputLocation + "\\" + subject + fileSuffix.ToString() + ".eml";
+                                        else if (FileType == "emlx") FileName = FinalOutputLocation + "\\" + subject + fileSuffix.ToString() + ".emlx";
+                                        else if (FileType == "msg") FileName = FinalOutputLocation + "\\" + subject + fileSuffix.ToString() + ".msg";
+                                        // fileSuffix only goes up, so the suffix keeps rising until a free
                                         // name is found.
-                                        pp = pp + 1;
+                                        fileSuffix = fileSuffix + 1;
                                     }
                                     catch { break; }
                                 }
@@ -3192,8 +3192,8 @@ namespace NsfToPstConvertor
                                     // document.
                                     MailMessage.Attachments.Dispose();
 
-                                    string chk = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted";
-                                    System.IO.Directory.Delete(chk, true);
+                                    string tempFolder = System.IO.Path.GetTempPath() + "tempAttachments_to_be_deleted";
+                                    System.IO.Directory.Delete(tempFolder, true);
                                 }
                                 catch
                                 {
@@ -3205,7 +3205,7 @@ namespace NsfToPstConvertor
                             try
                             {
                                 // A failure moving to the next entry ends this view.
-                                orderEntry = todaysOrders.GetNextDocument(orderEntry);
+                                viewEntry = viewNavigator.GetNextDocument(viewEntry);
                             }
                             catch { break; }
                             kr = kr + 1;
