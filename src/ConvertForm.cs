@@ -78,7 +78,7 @@ namespace NsfToPstConvertor
                                where stringToCheck.Equals(key)
                                select stringToCheck;
 
-                isChecked = !string.IsNullOrEmpty(Convert.ToString(matches.First()));
+                isChecked = !string.IsNullOrEmpty(matches.First());
 
             }
             catch
@@ -95,8 +95,7 @@ namespace NsfToPstConvertor
         /// </summary>
         private void PrintRecursive(TreeNode treeNode)
         {
-            bool abc = IsChecked(treeNode.Name);
-            treeNode.Checked = abc;
+            treeNode.Checked = IsChecked(treeNode.Name);
             foreach (TreeNode tn in treeNode.Nodes)
             {
                 PrintRecursive(tn);
@@ -518,7 +517,7 @@ namespace NsfToPstConvertor
             try
             {
                 SetTreeView(0);
-                NotesSession s = null; s = new NotesSession();
+                NotesSession s = new NotesSession();
                 s.Initialize("");
                 paths.Clear();
                 dbLOTUS = s.GetDatabase("", GlobalNSFFileName, false);
@@ -720,7 +719,7 @@ namespace NsfToPstConvertor
                 // are done, or in the outer catch. In multiple mode it is replaced per view.
                 if (MBoxType == "single") writer = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(OutputFileName, false);
                 SetValue(-1, string.Empty);
-                NotesSession s = null; s = new NotesSession();
+                NotesSession s = new NotesSession();
                 s.Initialize("");
 
                 // A fresh Notes session opens the database by path, separate from the one used to
@@ -759,11 +758,6 @@ namespace NsfToPstConvertor
                             // disposed at the end of that view's loop.
                             writer = new Aspose.Email.Storage.Mbox.MboxrdStorageWriter(FinalOutputLocation + "\\" + view_name + ".mbox", false);
                         }
-                        string[] folder_name = key.Split('\\');
-                        foreach (string folder_namess in folder_name)
-                        {
-                            string newFolder = folder_namess;
-                        }
                         int kr = 0;
                         while (viewEntry != null)
                         {
@@ -791,7 +785,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem FullName = notesDoc.GetFirstItem("Full Name");
                                             if (FullName != null && FullName.Text != null)
-                                                mapiContact.NameInfo.DisplayName = ((Domino.NotesItem)FullName).Text;
+                                                mapiContact.NameInfo.DisplayName = FullName.Text;
                                         }
                                         catch
                                         {
@@ -801,7 +795,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem MobNumber = notesDoc.GetFirstItem("CellPhoneNumber");
                                             if (MobNumber != null && MobNumber.Text != null)
-                                                mapiContact.Telephones.MobileTelephoneNumber = ((Domino.NotesItem)MobNumber).Text;
+                                                mapiContact.Telephones.MobileTelephoneNumber = MobNumber.Text;
                                         }
                                         catch
                                         {
@@ -810,7 +804,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OffCity = notesDoc.GetFirstItem("OfficeCity");
                                             if (OffCity != null && OffCity.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.City = ((Domino.NotesItem)OffCity).Text;
+                                                mapiContact.PhysicalAddresses.WorkAddress.City = OffCity.Text;
                                         }
                                         catch
                                         {
@@ -820,8 +814,8 @@ namespace NsfToPstConvertor
                                             Domino.NotesItem MailAddress = notesDoc.GetFirstItem("MailAddress");
                                             if (MailAddress != null && MailAddress.Text != null)
                                             {
-                                                mapiContact.ElectronicAddresses.Email1 = (Aspose.Email.Mapi.MapiContactElectronicAddress)((Domino.NotesItem)MailAddress).Text;
-                                                subject = ((Domino.NotesItem)MailAddress).Text.Split('@')[0];
+                                                mapiContact.ElectronicAddresses.Email1 = (Aspose.Email.Mapi.MapiContactElectronicAddress)MailAddress.Text;
+                                                subject = MailAddress.Text.Split('@')[0];
                                             }
                                             // With no mail address, the full name with spaces as
                                             // underscores is used, e.g. "Jo Doe" gives "Jo_Doe".
@@ -832,7 +826,7 @@ namespace NsfToPstConvertor
 
                                                     Domino.NotesItem FullName = notesDoc.GetFirstItem("Full Name");
                                                     if (FullName != null && FullName.Text != null)
-                                                        subject = ((Domino.NotesItem)FullName).Text.Replace(" ", "_").Trim();
+                                                        subject = FullName.Text.Replace(" ", "_").Trim();
                                                 }
                                                 catch
                                                 {
@@ -847,7 +841,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Title = notesDoc.GetFirstItem("Title");
                                             if (Title != null && Title.Text != null)
-                                                mapiContact.ProfessionalInfo.Title = ((Domino.NotesItem)Title).Text;
+                                                mapiContact.ProfessionalInfo.Title = Title.Text;
                                         }
                                         catch
                                         {
@@ -856,7 +850,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem CompName = notesDoc.GetFirstItem("CompanyName");
                                             if (CompName != null && CompName.Text != null)
-                                                mapiContact.ProfessionalInfo.CompanyName = ((Domino.NotesItem)CompName).Text;
+                                                mapiContact.ProfessionalInfo.CompanyName = CompName.Text;
                                         }
                                         catch
                                         {
@@ -865,7 +859,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OCountry = notesDoc.GetFirstItem("OfficeCountry");
                                             if (OCountry != null && OCountry.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.Country = ((Domino.NotesItem)OCountry).Text;
+                                                mapiContact.PhysicalAddresses.WorkAddress.Country = OCountry.Text;
                                         }
                                         catch
                                         {
@@ -874,7 +868,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OZip = notesDoc.GetFirstItem("OfficeZip");
                                             if (OZip != null && OZip.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.PostalCode = ((Domino.NotesItem)OZip).Text.Trim();
+                                                mapiContact.PhysicalAddresses.WorkAddress.PostalCode = OZip.Text.Trim();
                                         }
                                         catch
                                         {
@@ -883,7 +877,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Ostate = notesDoc.GetFirstItem("OfficeState");
                                             if (Ostate != null && Ostate.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince = ((Domino.NotesItem)Ostate).Text.Trim();
+                                                mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince = Ostate.Text.Trim();
                                         }
                                         catch
                                         {
@@ -892,7 +886,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OStreetAd = notesDoc.GetFirstItem("OfficeStreetAddress");
                                             if (OStreetAd != null && OStreetAd.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.Street = ((Domino.NotesItem)OStreetAd).Text.Trim();
+                                                mapiContact.PhysicalAddresses.WorkAddress.Street = OStreetAd.Text.Trim();
                                         }
                                         catch
                                         {
@@ -902,7 +896,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Ofax = notesDoc.GetFirstItem("OfficeFaxPhoneNumber");
                                             if (Ofax != null && Ofax.Text != null)
-                                                mapiContact.ElectronicAddresses.BusinessFax.FaxNumber = ((Domino.NotesItem)Ofax).Text.Trim();
+                                                mapiContact.ElectronicAddresses.BusinessFax.FaxNumber = Ofax.Text.Trim();
                                         }
                                         catch
                                         {
@@ -913,7 +907,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OfficePH = notesDoc.GetFirstItem("OfficePhoneNumber");
                                             if (OfficePH != null && OfficePH.Text != null)
-                                                mapiContact.Telephones.BusinessTelephoneNumber = ((Domino.NotesItem)OfficePH).Text.Trim();
+                                                mapiContact.Telephones.BusinessTelephoneNumber = OfficePH.Text.Trim();
                                         }
                                         catch
                                         {
@@ -922,7 +916,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Dept = notesDoc.GetFirstItem("Department");
                                             if (Dept != null && Dept.Text != null)
-                                                mapiContact.ProfessionalInfo.DepartmentName = ((Domino.NotesItem)Dept).Text.Trim();
+                                                mapiContact.ProfessionalInfo.DepartmentName = Dept.Text.Trim();
                                         }
                                         catch
                                         {
@@ -931,7 +925,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem City = notesDoc.GetFirstItem("City");
                                             if (City != null && City.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.City = ((Domino.NotesItem)City).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.City = City.Text.Trim();
                                         }
                                         catch
                                         {
@@ -940,7 +934,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem CNTRY = notesDoc.GetFirstItem("Country");
                                             if (CNTRY != null && CNTRY.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.Country = ((Domino.NotesItem)CNTRY).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.Country = CNTRY.Text.Trim();
                                         }
                                         catch
                                         {
@@ -949,7 +943,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem ZP = notesDoc.GetFirstItem("Zip");
                                             if (ZP != null && ZP.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.PostalCode = ((Domino.NotesItem)ZP).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.PostalCode = ZP.Text.Trim();
                                         }
                                         catch
                                         {
@@ -958,7 +952,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem ST = notesDoc.GetFirstItem("State");
                                             if (ST != null && ST.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince = ((Domino.NotesItem)ST).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince = ST.Text.Trim();
                                         }
                                         catch
                                         {
@@ -967,7 +961,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem HStreetAd = notesDoc.GetFirstItem("StreetAddress");
                                             if (HStreetAd != null && HStreetAd.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.Street = ((Domino.NotesItem)HStreetAd).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.Street = HStreetAd.Text.Trim();
                                         }
                                         catch
                                         {
@@ -977,7 +971,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem HFax = notesDoc.GetFirstItem("HomeFAXPhoneNumber");
                                             if (HFax != null && HFax.Text != null)
-                                                mapiContact.ElectronicAddresses.HomeFax.FaxNumber = ((Domino.NotesItem)HFax).Text.Trim();
+                                                mapiContact.ElectronicAddresses.HomeFax.FaxNumber = HFax.Text.Trim();
                                         }
                                         catch
                                         {
@@ -986,7 +980,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem HPhNum = notesDoc.GetFirstItem("PhoneNumber");
                                             if (HPhNum != null && HPhNum.Text != null)
-                                                mapiContact.Telephones.HomeTelephoneNumber = ((Domino.NotesItem)HPhNum).Text.Trim();
+                                                mapiContact.Telephones.HomeTelephoneNumber = HPhNum.Text.Trim();
                                         }
                                         catch
                                         {
@@ -995,7 +989,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Website = notesDoc.GetFirstItem("WebSite");
                                             if (Website != null && Website.Text != null)
-                                                mapiContact.PersonalInfo.BusinessHomePage = ((Domino.NotesItem)Website).Text.Trim();
+                                                mapiContact.PersonalInfo.BusinessHomePage = Website.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1309,7 +1303,7 @@ namespace NsfToPstConvertor
                 // The Contacts folder is made before any view is read. This lets the contact
                 // branch always find it by name under the root.
                 personalStorage.CreatePredefinedFolder("Contacts", Aspose.Email.Storage.Pst.StandardIpmFolder.Contacts);
-                NotesSession s = null; s = new NotesSession();
+                NotesSession s = new NotesSession();
                 s.Initialize("");
 
                 Domino.NotesDatabase db = s.GetDatabase("", GNSF, false);
@@ -1340,8 +1334,7 @@ namespace NsfToPstConvertor
                         curFolderInfo = personalStorage.RootFolder;
                         foreach (string folder in folder_name)
                         {
-                            string curPath = folder;
-                            string recurPath = curPath;
+                            string recurPath = folder;
                             // Any "(", ")" or "$" left inside a segment is also dropped, so the
                             // PST folder name never contains them, e.g. "Q(1)" becomes "Q1".
                             recurPath = recurPath.Replace("(", string.Empty).Replace(")", string.Empty).Replace("$", string.Empty);
@@ -1437,8 +1430,7 @@ namespace NsfToPstConvertor
                                         curFolderInfo = personalStorage.RootFolder;
                                         foreach (string folder in folder_name)
                                         {
-                                            string curPath = folder;
-                                            string recurPath = curPath;
+                                            string recurPath = folder;
                                             recurPath = recurPath.Replace("(", string.Empty).Replace(")", string.Empty).Replace("$", string.Empty);
                                             Aspose.Email.Storage.Pst.FolderInfo childFolderInfo = curFolderInfo.GetSubFolder(recurPath);
                                             if (childFolderInfo == null) curFolderInfo = curFolderInfo.AddSubFolder(recurPath);
@@ -1461,7 +1453,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem FullName = notesDoc.GetFirstItem("Full Name");
                                             if (FullName != null && FullName.Text != null)
-                                                mapiContact.NameInfo.DisplayName = ((Domino.NotesItem)FullName).Text;
+                                                mapiContact.NameInfo.DisplayName = FullName.Text;
                                         }
                                         catch
                                         {
@@ -1471,7 +1463,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem MobNumber = notesDoc.GetFirstItem("CellPhoneNumber");
                                             if (MobNumber != null && MobNumber.Text != null)
-                                                mapiContact.Telephones.MobileTelephoneNumber = ((Domino.NotesItem)MobNumber).Text;
+                                                mapiContact.Telephones.MobileTelephoneNumber = MobNumber.Text;
                                         }
                                         catch
                                         {
@@ -1480,7 +1472,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OffCity = notesDoc.GetFirstItem("OfficeCity");
                                             if (OffCity != null && OffCity.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.City = ((Domino.NotesItem)OffCity).Text;
+                                                mapiContact.PhysicalAddresses.WorkAddress.City = OffCity.Text;
                                         }
                                         catch
                                         {
@@ -1489,7 +1481,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem MailAddress = notesDoc.GetFirstItem("MailAddress");
                                             if (MailAddress != null && MailAddress.Text != null)
-                                                mapiContact.ElectronicAddresses.Email1 = (Aspose.Email.Mapi.MapiContactElectronicAddress)((Domino.NotesItem)MailAddress).Text;
+                                                mapiContact.ElectronicAddresses.Email1 = (Aspose.Email.Mapi.MapiContactElectronicAddress)MailAddress.Text;
                                         }
                                         catch
                                         {
@@ -1499,7 +1491,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Title = notesDoc.GetFirstItem("Title");
                                             if (Title != null && Title.Text != null)
-                                                mapiContact.ProfessionalInfo.Title = ((Domino.NotesItem)Title).Text;
+                                                mapiContact.ProfessionalInfo.Title = Title.Text;
                                         }
                                         catch
                                         {
@@ -1508,7 +1500,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem CompName = notesDoc.GetFirstItem("CompanyName");
                                             if (CompName != null && CompName.Text != null)
-                                                mapiContact.ProfessionalInfo.CompanyName = ((Domino.NotesItem)CompName).Text;
+                                                mapiContact.ProfessionalInfo.CompanyName = CompName.Text;
                                         }
                                         catch
                                         {
@@ -1517,7 +1509,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OCountry = notesDoc.GetFirstItem("OfficeCountry");
                                             if (OCountry != null && OCountry.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.Country = ((Domino.NotesItem)OCountry).Text;
+                                                mapiContact.PhysicalAddresses.WorkAddress.Country = OCountry.Text;
                                         }
                                         catch
                                         {
@@ -1526,7 +1518,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OZip = notesDoc.GetFirstItem("OfficeZip");
                                             if (OZip != null && OZip.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.PostalCode = ((Domino.NotesItem)OZip).Text.Trim();
+                                                mapiContact.PhysicalAddresses.WorkAddress.PostalCode = OZip.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1535,7 +1527,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Ostate = notesDoc.GetFirstItem("OfficeState");
                                             if (Ostate != null && Ostate.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince = ((Domino.NotesItem)Ostate).Text.Trim();
+                                                mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince = Ostate.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1544,7 +1536,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OStreetAd = notesDoc.GetFirstItem("OfficeStreetAddress");
                                             if (OStreetAd != null && OStreetAd.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.Street = ((Domino.NotesItem)OStreetAd).Text.Trim();
+                                                mapiContact.PhysicalAddresses.WorkAddress.Street = OStreetAd.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1554,7 +1546,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Ofax = notesDoc.GetFirstItem("OfficeFaxPhoneNumber");
                                             if (Ofax != null && Ofax.Text != null)
-                                                mapiContact.ElectronicAddresses.BusinessFax.FaxNumber = ((Domino.NotesItem)Ofax).Text.Trim();
+                                                mapiContact.ElectronicAddresses.BusinessFax.FaxNumber = Ofax.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1565,7 +1557,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OfficePH = notesDoc.GetFirstItem("OfficePhoneNumber");
                                             if (OfficePH != null && OfficePH.Text != null)
-                                                mapiContact.Telephones.BusinessTelephoneNumber = ((Domino.NotesItem)OfficePH).Text.Trim();
+                                                mapiContact.Telephones.BusinessTelephoneNumber = OfficePH.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1574,7 +1566,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Dept = notesDoc.GetFirstItem("Department");
                                             if (Dept != null && Dept.Text != null)
-                                                mapiContact.ProfessionalInfo.DepartmentName = ((Domino.NotesItem)Dept).Text.Trim();
+                                                mapiContact.ProfessionalInfo.DepartmentName = Dept.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1583,7 +1575,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem City = notesDoc.GetFirstItem("City");
                                             if (City != null && City.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.City = ((Domino.NotesItem)City).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.City = City.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1592,7 +1584,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem CNTRY = notesDoc.GetFirstItem("Country");
                                             if (CNTRY != null && CNTRY.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.Country = ((Domino.NotesItem)CNTRY).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.Country = CNTRY.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1601,7 +1593,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem ZP = notesDoc.GetFirstItem("Zip");
                                             if (ZP != null && ZP.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.PostalCode = ((Domino.NotesItem)ZP).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.PostalCode = ZP.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1610,7 +1602,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem ST = notesDoc.GetFirstItem("State");
                                             if (ST != null && ST.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince = ((Domino.NotesItem)ST).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince = ST.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1619,7 +1611,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem HStreetAd = notesDoc.GetFirstItem("StreetAddress");
                                             if (HStreetAd != null && HStreetAd.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.Street = ((Domino.NotesItem)HStreetAd).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.Street = HStreetAd.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1629,7 +1621,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem HFax = notesDoc.GetFirstItem("HomeFAXPhoneNumber");
                                             if (HFax != null && HFax.Text != null)
-                                                mapiContact.ElectronicAddresses.HomeFax.FaxNumber = ((Domino.NotesItem)HFax).Text.Trim();
+                                                mapiContact.ElectronicAddresses.HomeFax.FaxNumber = HFax.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1638,7 +1630,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem HPhNum = notesDoc.GetFirstItem("PhoneNumber");
                                             if (HPhNum != null && HPhNum.Text != null)
-                                                mapiContact.Telephones.HomeTelephoneNumber = ((Domino.NotesItem)HPhNum).Text.Trim();
+                                                mapiContact.Telephones.HomeTelephoneNumber = HPhNum.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1647,7 +1639,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Website = notesDoc.GetFirstItem("WebSite");
                                             if (Website != null && Website.Text != null)
-                                                mapiContact.PersonalInfo.BusinessHomePage = ((Domino.NotesItem)Website).Text.Trim();
+                                                mapiContact.PersonalInfo.BusinessHomePage = Website.Text.Trim();
                                         }
                                         catch
                                         {
@@ -1692,7 +1684,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem item = notesDoc.GetFirstItem("Body");
                                             if (item != null && item.Text != null)
-                                                Body = Convert.ToString(item.Text.Trim());
+                                                Body = item.Text.Trim();
                                         }
                                         catch { }
                                         bool isMultiple = false;
@@ -1744,7 +1736,7 @@ namespace NsfToPstConvertor
                                                 {
                                                     if (Subject != string.Empty)
                                                     {
-                                                        mapiCalendar.Subject = Convert.ToString(Subject);
+                                                        mapiCalendar.Subject = Subject;
                                                     }
                                                 }
                                                 catch
@@ -1753,7 +1745,7 @@ namespace NsfToPstConvertor
                                                 }
                                                 try
                                                 {
-                                                    mapiCalendar.Body = Convert.ToString(Body);
+                                                    mapiCalendar.Body = Body;
                                                 }
                                                 catch
                                                 {
@@ -1822,7 +1814,7 @@ namespace NsfToPstConvertor
                                                     {
                                                         if (Subject != string.Empty)
                                                         {
-                                                            mapiCalendar.Subject = Convert.ToString(Subject);
+                                                            mapiCalendar.Subject = Subject;
                                                         }
                                                     }
                                                     catch
@@ -1831,7 +1823,7 @@ namespace NsfToPstConvertor
                                                     }
                                                     try
                                                     {
-                                                        mapiCalendar.Body = Convert.ToString(Body);
+                                                        mapiCalendar.Body = Body;
                                                     }
                                                     catch
                                                     {
@@ -2068,8 +2060,7 @@ namespace NsfToPstConvertor
                                                 Domino.NotesItem Date = notesDoc.GetFirstItem("StartDateTime");
                                                 if (Date != null && Date.Text != null)
                                                 {
-                                                    DateTime dt = Convert.ToDateTime(Date.Text);
-                                                    MailMessage.Date = dt;
+                                                    MailMessage.Date = Convert.ToDateTime(Date.Text);
                                                 }
                                             }
                                             catch
@@ -2080,8 +2071,7 @@ namespace NsfToPstConvertor
                                                     // Used only when parsing StartDateTime threw.
                                                     if (Date != null && Date.Text != null)
                                                     {
-                                                        DateTime dt = Convert.ToDateTime(Date.Text);
-                                                        MailMessage.Date = dt;
+                                                        MailMessage.Date = Convert.ToDateTime(Date.Text);
                                                     }
                                                 }
                                                 catch
@@ -2101,8 +2091,7 @@ namespace NsfToPstConvertor
                                                     Domino.NotesItem Date = notesDoc.GetFirstItem("PostedDate");
                                                     if (Date != null && Date.Text != null)
                                                     {
-                                                        DateTime dt = Convert.ToDateTime(Date.Text);
-                                                        MailMessage.Date = dt;
+                                                        MailMessage.Date = Convert.ToDateTime(Date.Text);
                                                     }
                                                 }
                                                 catch
@@ -2321,7 +2310,7 @@ namespace NsfToPstConvertor
             {              
 
                 SetValue(-1, string.Empty);
-                NotesSession s = null; s = new NotesSession();
+                NotesSession s = new NotesSession();
                 s.Initialize("");
 
                 Domino.NotesDatabase db = s.GetDatabase("", GNSF, false);
@@ -2349,10 +2338,6 @@ namespace NsfToPstConvertor
                         if (view_name.Contains("\\")) view_name = view_name.Split('\\')[1].Trim();
                         isContactMessage = false;
                         bool isAppointment = false;
-                        // key is trimmed here but not used after this point. Files still go to
-                        // FinalOutputLocation, which was built from the untrimmed key.
-                        key = key.Replace("($", string.Empty).Replace(")", string.Empty);
-                        string[] folder_name = key.Split('\\');
                         // Counts entries visited in this view for the 10-entry limit.
                         int kr = 0;
                         while (viewEntry != null)
@@ -2396,7 +2381,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem FullName = notesDoc.GetFirstItem("Full Name");
                                             if (FullName != null && FullName.Text != null)
-                                                mapiContact.NameInfo.DisplayName = ((Domino.NotesItem)FullName).Text;
+                                                mapiContact.NameInfo.DisplayName = FullName.Text;
                                             // Runs even when FullName is null or has no text. The
                                             // resulting exception is caught and subject stays
                                             // empty until the fallback below.
@@ -2410,7 +2395,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem MobNumber = notesDoc.GetFirstItem("CellPhoneNumber");
                                             if (MobNumber != null && MobNumber.Text != null)
-                                                mapiContact.Telephones.MobileTelephoneNumber = ((Domino.NotesItem)MobNumber).Text;
+                                                mapiContact.Telephones.MobileTelephoneNumber = MobNumber.Text;
                                         }
                                         catch
                                         {
@@ -2419,7 +2404,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OffCity = notesDoc.GetFirstItem("OfficeCity");
                                             if (OffCity != null && OffCity.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.City = ((Domino.NotesItem)OffCity).Text;
+                                                mapiContact.PhysicalAddresses.WorkAddress.City = OffCity.Text;
                                         }
                                         catch
                                         {
@@ -2428,7 +2413,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem MailAddress = notesDoc.GetFirstItem("MailAddress");
                                             if (MailAddress != null && MailAddress.Text != null)
-                                                mapiContact.ElectronicAddresses.Email1 = (Aspose.Email.Mapi.MapiContactElectronicAddress)((Domino.NotesItem)MailAddress).Text;
+                                                mapiContact.ElectronicAddresses.Email1 = (Aspose.Email.Mapi.MapiContactElectronicAddress)MailAddress.Text;
                                         }
                                         catch
                                         {
@@ -2438,7 +2423,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Title = notesDoc.GetFirstItem("Title");
                                             if (Title != null && Title.Text != null)
-                                                mapiContact.ProfessionalInfo.Title = ((Domino.NotesItem)Title).Text;
+                                                mapiContact.ProfessionalInfo.Title = Title.Text;
                                         }
                                         catch
                                         {
@@ -2447,7 +2432,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem CompName = notesDoc.GetFirstItem("CompanyName");
                                             if (CompName != null && CompName.Text != null)
-                                                mapiContact.ProfessionalInfo.CompanyName = ((Domino.NotesItem)CompName).Text;
+                                                mapiContact.ProfessionalInfo.CompanyName = CompName.Text;
                                         }
                                         catch
                                         {
@@ -2456,7 +2441,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OCountry = notesDoc.GetFirstItem("OfficeCountry");
                                             if (OCountry != null && OCountry.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.Country = ((Domino.NotesItem)OCountry).Text;
+                                                mapiContact.PhysicalAddresses.WorkAddress.Country = OCountry.Text;
                                         }
                                         catch
                                         {
@@ -2465,7 +2450,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OZip = notesDoc.GetFirstItem("OfficeZip");
                                             if (OZip != null && OZip.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.PostalCode = ((Domino.NotesItem)OZip).Text.Trim();
+                                                mapiContact.PhysicalAddresses.WorkAddress.PostalCode = OZip.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2474,7 +2459,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Ostate = notesDoc.GetFirstItem("OfficeState");
                                             if (Ostate != null && Ostate.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince = ((Domino.NotesItem)Ostate).Text.Trim();
+                                                mapiContact.PhysicalAddresses.WorkAddress.StateOrProvince = Ostate.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2483,7 +2468,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OStreetAd = notesDoc.GetFirstItem("OfficeStreetAddress");
                                             if (OStreetAd != null && OStreetAd.Text != null)
-                                                mapiContact.PhysicalAddresses.WorkAddress.Street = ((Domino.NotesItem)OStreetAd).Text.Trim();
+                                                mapiContact.PhysicalAddresses.WorkAddress.Street = OStreetAd.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2493,7 +2478,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Ofax = notesDoc.GetFirstItem("OfficeFaxPhoneNumber");
                                             if (Ofax != null && Ofax.Text != null)
-                                                mapiContact.ElectronicAddresses.BusinessFax.FaxNumber = ((Domino.NotesItem)Ofax).Text.Trim();
+                                                mapiContact.ElectronicAddresses.BusinessFax.FaxNumber = Ofax.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2504,7 +2489,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem OfficePH = notesDoc.GetFirstItem("OfficePhoneNumber");
                                             if (OfficePH != null && OfficePH.Text != null)
-                                                mapiContact.Telephones.BusinessTelephoneNumber = ((Domino.NotesItem)OfficePH).Text.Trim();
+                                                mapiContact.Telephones.BusinessTelephoneNumber = OfficePH.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2513,7 +2498,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Dept = notesDoc.GetFirstItem("Department");
                                             if (Dept != null && Dept.Text != null)
-                                                mapiContact.ProfessionalInfo.DepartmentName = ((Domino.NotesItem)Dept).Text.Trim();
+                                                mapiContact.ProfessionalInfo.DepartmentName = Dept.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2522,7 +2507,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem City = notesDoc.GetFirstItem("City");
                                             if (City != null && City.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.City = ((Domino.NotesItem)City).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.City = City.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2531,7 +2516,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem CNTRY = notesDoc.GetFirstItem("Country");
                                             if (CNTRY != null && CNTRY.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.Country = ((Domino.NotesItem)CNTRY).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.Country = CNTRY.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2540,7 +2525,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem ZP = notesDoc.GetFirstItem("Zip");
                                             if (ZP != null && ZP.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.PostalCode = ((Domino.NotesItem)ZP).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.PostalCode = ZP.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2549,7 +2534,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem ST = notesDoc.GetFirstItem("State");
                                             if (ST != null && ST.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince = ((Domino.NotesItem)ST).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.StateOrProvince = ST.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2558,7 +2543,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem HStreetAd = notesDoc.GetFirstItem("StreetAddress");
                                             if (HStreetAd != null && HStreetAd.Text != null)
-                                                mapiContact.PhysicalAddresses.HomeAddress.Street = ((Domino.NotesItem)HStreetAd).Text.Trim();
+                                                mapiContact.PhysicalAddresses.HomeAddress.Street = HStreetAd.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2568,7 +2553,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem HFax = notesDoc.GetFirstItem("HomeFAXPhoneNumber");
                                             if (HFax != null && HFax.Text != null)
-                                                mapiContact.ElectronicAddresses.HomeFax.FaxNumber = ((Domino.NotesItem)HFax).Text.Trim();
+                                                mapiContact.ElectronicAddresses.HomeFax.FaxNumber = HFax.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2577,7 +2562,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem HPhNum = notesDoc.GetFirstItem("PhoneNumber");
                                             if (HPhNum != null && HPhNum.Text != null)
-                                                mapiContact.Telephones.HomeTelephoneNumber = ((Domino.NotesItem)HPhNum).Text.Trim();
+                                                mapiContact.Telephones.HomeTelephoneNumber = HPhNum.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2586,7 +2571,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem Website = notesDoc.GetFirstItem("WebSite");
                                             if (Website != null && Website.Text != null)
-                                                mapiContact.PersonalInfo.BusinessHomePage = ((Domino.NotesItem)Website).Text.Trim();
+                                                mapiContact.PersonalInfo.BusinessHomePage = Website.Text.Trim();
                                         }
                                         catch
                                         {
@@ -2642,7 +2627,7 @@ namespace NsfToPstConvertor
                                         {
                                             Domino.NotesItem item = notesDoc.GetFirstItem("Body");
                                             if (item != null && item.Text != null)
-                                                Body = Convert.ToString(item.Text.Trim());
+                                                Body = item.Text.Trim();
                                         }
                                         catch { }
                                         bool isMultiple = false;
@@ -2686,7 +2671,7 @@ namespace NsfToPstConvertor
                                                 {
                                                     if (Subject != string.Empty)
                                                     {
-                                                        mapiCalendar.Subject = Convert.ToString(Subject);
+                                                        mapiCalendar.Subject = Subject;
                                                     }
                                                 }
                                                 catch
@@ -2695,7 +2680,7 @@ namespace NsfToPstConvertor
                                                 }
                                                 try
                                                 {
-                                                    mapiCalendar.Body = Convert.ToString(Body);
+                                                    mapiCalendar.Body = Body;
                                                 }
                                                 catch
                                                 {
@@ -2759,7 +2744,7 @@ namespace NsfToPstConvertor
                                                     {
                                                         if (Subject != string.Empty)
                                                         {
-                                                            mapiCalendar.Subject = Convert.ToString(Subject);
+                                                            mapiCalendar.Subject = Subject;
                                                         }
                                                     }
                                                     catch
@@ -2768,7 +2753,7 @@ namespace NsfToPstConvertor
                                                     }
                                                     try
                                                     {
-                                                        mapiCalendar.Body = Convert.ToString(Body);
+                                                        mapiCalendar.Body = Body;
                                                     }
                                                     catch
                                                     {
@@ -2994,8 +2979,7 @@ namespace NsfToPstConvertor
                                                 Domino.NotesItem Date = notesDoc.GetFirstItem("StartDateTime");
                                                 if (Date != null && Date.Text != null)
                                                 {
-                                                    DateTime dt = Convert.ToDateTime(Date.Text);
-                                                    MailMessage.Date = dt;
+                                                    MailMessage.Date = Convert.ToDateTime(Date.Text);
                                                 }
                                             }
                                             catch
@@ -3005,8 +2989,7 @@ namespace NsfToPstConvertor
                                                     Domino.NotesItem Date = notesDoc.GetFirstItem("EndDateTime");
                                                     if (Date != null && Date.Text != null)
                                                     {
-                                                        DateTime dt = Convert.ToDateTime(Date.Text);
-                                                        MailMessage.Date = dt;
+                                                        MailMessage.Date = Convert.ToDateTime(Date.Text);
                                                     }
                                                 }
                                                 catch
@@ -3025,8 +3008,7 @@ namespace NsfToPstConvertor
                                                     Domino.NotesItem Date = notesDoc.GetFirstItem("PostedDate");
                                                     if (Date != null && Date.Text != null)
                                                     {
-                                                        DateTime dt = Convert.ToDateTime(Date.Text);
-                                                        MailMessage.Date = dt;
+                                                        MailMessage.Date = Convert.ToDateTime(Date.Text);
                                                     }
                                                 }
                                                 catch
