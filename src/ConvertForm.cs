@@ -178,14 +178,14 @@ namespace NsfToPstConvertor
             else ParentFolder = string.Empty;
         }
 
-        public void AddNode(string ParentFolder, TreeNodeCollection nodes, string value, Aspose.Email.Storage.Pst.FolderInfo folderInfo, int count)
+        public void AddNode(string key, TreeNodeCollection nodes, string value, Aspose.Email.Storage.Pst.FolderInfo folderInfo, int count)
         {
             try
             {
                 // Empty labels are not added. Any failure adding a node is ignored.
                 if (value.Length > 0)
                 {
-                    nodes.Add(ParentFolder, value);
+                    nodes.Add(key, value);
                     // The icon is chosen by the first matching word in this order, so a name
                     // containing both "contacts" and "notes" gets the contacts icon.
                     if (value.ToLower().Trim().Contains("contacts"))

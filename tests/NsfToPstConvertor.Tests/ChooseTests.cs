@@ -7,7 +7,7 @@ using Xunit;
 
 namespace NsfToPstConvertor.Tests
 {
-    // Jobs 2 to 4: choose the folders, the export type and the output.
+    // Choosing the folders, the export type and the output.
     public class ChooseTests
     {
         [Fact]

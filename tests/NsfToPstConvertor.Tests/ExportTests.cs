@@ -7,7 +7,7 @@ using Xunit;
 
 namespace NsfToPstConvertor.Tests
 {
-    // Jobs 5 to 10: Convert Now with each export type.
+    // Convert Now with each export type.
     public class ExportTests
     {
         [Fact]

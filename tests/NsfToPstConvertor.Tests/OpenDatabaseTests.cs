@@ -5,7 +5,7 @@ using Xunit;
 
 namespace NsfToPstConvertor.Tests
 {
-    // Job 1: open a database.
+    // Opening a database: its views listed in the tree.
     public class OpenDatabaseTests
     {
         // The tree, a line a node: its text, indented by its depth, and whether it is checked.
